@@ -1,0 +1,28 @@
+using UnityEngine;
+using TMPro;
+
+public class RecipeEntryPrefabScript : MonoBehaviour {
+    public TextMeshProUGUI xpCraft;
+    public TextMeshProUGUI ingredients;
+
+    
+    /// <summary>
+    /// Height is fixed at 200 whatever the ingredient count. Ingredients are joined with ", " and
+    /// no trailing separator, and an empty list gives empty text.
+    /// </summary>
+    internal int Init(ConanCraftingRecipe recipe) {
+        int height = 200;
+        xpCraft.SetText("Crafting in " + recipe.time + " granting " + recipe.exp + " xp.");
+
+        string temp = string.Empty;
+        for (int i = 0; i < recipe.ingredients.Count; i++) {
+            temp += recipe.ingredients[i];
+            if (i < recipe.ingredients.Count - 1) {
+                temp += ", ";
+            }
+        }
+
+        ingredients.SetText(temp);
+        return height;
+    }
+}
