@@ -1,0 +1,5 @@
+[System.Serializable]
+public class ConanItem {
+    public string name;
+    public string img;
+}

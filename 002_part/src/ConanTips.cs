@@ -1,0 +1,5 @@
+[System.Serializable]
+public class ConanTips {
+    public string name;
+    public string content;
+}

@@ -1,0 +1,10 @@
+// Stand-in for the engine's Quaternion: it only keeps the angles it was made from.
+namespace UnityEngine {
+    public struct Quaternion {
+        public Vector3 eulerAngles;
+
+        public static Quaternion Euler(float x, float y, float z) {
+            return new Quaternion { eulerAngles = new Vector3(x, y, z) };
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the engine's RuntimePlatform.
+namespace UnityEngine {
+    public enum RuntimePlatform {
+        LinuxPlayer,
+        Android
+    }
+}
