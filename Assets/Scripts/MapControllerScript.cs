@@ -15,7 +15,7 @@ public class MapControllerScript : MonoBehaviour {
     public GameObject MapItemPrefab;
     /// <summary>
     /// Pairs of (absolute vertical offset threshold, fraction) with keys strictly ascending.
-    /// addResources2 interpolates between neighbouring pairs, so keep them sorted and never repeat
+    /// addMapNodes interpolates between neighbouring pairs, so keep them sorted and never repeat
     /// a key.
     /// </summary>
     private List<KeyValuePair<int, float>> offsetScaling;
@@ -47,7 +47,7 @@ public class MapControllerScript : MonoBehaviour {
     private List<GameObject> cavesCroc = new List<GameObject>();
     private List<GameObject> cavesExile = new List<GameObject>();
     private List<GameObject> cavesUndead = new List<GameObject>();
-    private List<GameObject> cavesUndedKappa = new List<GameObject>();
+    private List<GameObject> cavesUndeadKappa = new List<GameObject>();
     private List<GameObject> cavesImp = new List<GameObject>();
     private List<GameObject> cavesDreg = new List<GameObject>();
     private List<GameObject> shrineMitra = new List<GameObject>();
@@ -80,11 +80,11 @@ public class MapControllerScript : MonoBehaviour {
     private bool largeIcons = true;
 
     /// <summary>
-    /// The offset table must be filled before addResources2 reads it while placing icons.
+    /// The offset table must be filled before addMapNodes reads it while placing icons.
     /// </summary>
     void Start () {
         addOffsetValues();
-        addResources2();
+        addMapNodes();
     }
 
     [System.Serializable]
@@ -164,11 +164,11 @@ public class MapControllerScript : MonoBehaviour {
         offsetScaling.Add(new KeyValuePair<int, float>(670, -0.48f));
     }
 
-    private void addResources2() {
+    private void addMapNodes() {
         // Resources.Load returns null when the asset is absent, and the next line would then
         // throw.
-        TextAsset ResourcesGoldJson = Resources.Load<TextAsset>("Data/mapnodes");
-        MapNodes nodes = JsonUtility.FromJson<MapNodes>(ResourcesGoldJson.ToString());
+        TextAsset mapNodesJson = Resources.Load<TextAsset>("Data/mapnodes");
+        MapNodes nodes = JsonUtility.FromJson<MapNodes>(mapNodesJson.ToString());
         // Categories are appended in this order, and icons are parented in the same order. Later
         // siblings draw on top in Unity UI, so thralls sit above creatures, which sit above
         // resources.
@@ -208,15 +208,11 @@ public class MapControllerScript : MonoBehaviour {
                 print("Missing Sprite: " + node.subtype);
             }
 
-            float latd = node.lat;
-            float lngd = node.lng;
-
-            float moved_x = latd * x_mul;
-            float moved_y = lngd * y_mul;
+            float moved_x = node.lat * x_mul;
+            float moved_y = node.lng * y_mul;
 
             // move off the x axis
             float offset = 0;
-            float marginOffset = 0;
             float indexPercentage = 0;
             float change = 0;
             // Absolute value, so nodes on both sides of the axis use the same table.
@@ -347,7 +343,7 @@ public class MapControllerScript : MonoBehaviour {
                 cavesUndead.Add(newNode);
                 break;
             case "cave_undead_kappa":
-                cavesUndedKappa.Add(newNode);
+                cavesUndeadKappa.Add(newNode);
                 break;
             case "cave_imp":
                 cavesImp.Add(newNode);
@@ -496,7 +492,7 @@ public class MapControllerScript : MonoBehaviour {
     }
 
     public void CaveUndeadKappaSwitch(bool show) {
-        FilterItems(show, cavesUndedKappa);
+        FilterItems(show, cavesUndeadKappa);
     }
 
     public void CaveImpSwitch(bool show) {
