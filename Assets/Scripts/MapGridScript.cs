@@ -14,7 +14,7 @@ public class MapGridScript : MonoBehaviour {
     private float lastX;
     private float lastY;
     private float lastScale;
-    private string alfas = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+    private string letters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 
 
     // Start is called before the first frame update
@@ -24,15 +24,15 @@ public class MapGridScript : MonoBehaviour {
         int lineOffset = 77;
         int startXPos = -1024;
         int coordXPos = -970;
-        // The bound of 26 matches the letters in alfas, and the coordinate helpers below also
-        // assume exactly 26 children per strip.
-        for (int i= 0; i < 26; i++) {
+        // One column and one row per letter; the coordinate helpers below also assume that many
+        // children per strip.
+        for (int i= 0; i < letters.Length; i++) {
             GameObject newLine = Instantiate(mapDividerPrefab);
             newLine.transform.SetParent(Dividers.transform, false);
             newLine.transform.localPosition = new Vector3(startXPos + (lineOffset * (i + 1)), 0, 0);
 
             GameObject newCoord = Instantiate(mapCoordLabel);
-            newCoord.GetComponentInChildren<TextMeshProUGUI>().SetText(alfas[i].ToString());
+            newCoord.GetComponentInChildren<TextMeshProUGUI>().SetText(letters[i].ToString());
             newCoord.transform.SetParent(CoordsTop.transform, false);
             newCoord.transform.localPosition = new Vector3(coordXPos + (lineOffset * i), 0, 0);
         }
@@ -40,7 +40,7 @@ public class MapGridScript : MonoBehaviour {
         // Rows count down from the top edge at 1024, mirroring the column layout.
         startXPos = 1024;
         coordXPos = 970;
-        for (int i = 0; i < 26; i++) {
+        for (int i = 0; i < letters.Length; i++) {
             GameObject newLine = Instantiate(mapDividerPrefab);
             newLine.transform.SetParent(Dividers.transform, false);
             newLine.transform.localRotation = Quaternion.Euler(0, 0, 180);
@@ -98,11 +98,11 @@ public class MapGridScript : MonoBehaviour {
 
     private void upSizeCoords() {
         // Only the first top label is checked. Both strips are assumed to share one scale and to
-        // hold 26 children, or GetChild throws.
+        // hold one child per letter, or GetChild throws.
         if (CoordsTop.transform.GetChild(0).transform.localScale.x == 1) {
             return;
         }
-        for (int i=0; i< 26; i++) {
+        for (int i=0; i< letters.Length; i++) {
             CoordsTop.transform.GetChild(i).transform.localScale = new Vector3(1, 1, 1);
             CoordsSide.transform.GetChild(i).transform.localScale = new Vector3(1, 1, 1);
         }
@@ -114,7 +114,7 @@ public class MapGridScript : MonoBehaviour {
         if (CoordsTop.transform.GetChild(0).transform.localScale.x == .5) {
             return;
         }
-        for (int i = 0; i < 26; i++) {
+        for (int i = 0; i < letters.Length; i++) {
             CoordsTop.transform.GetChild(i).transform.localScale = new Vector3(.5f, .5f, .5f);
             CoordsSide.transform.GetChild(i).transform.localScale = new Vector3(.5f, .5f, .5f);
         }
