@@ -14,15 +14,15 @@ public class RecipeEntryPrefabScript : MonoBehaviour {
         int height = 200;
         xpCraft.SetText("Crafting in " + recipe.time + " granting " + recipe.exp + " xp.");
 
-        string temp = string.Empty;
+        string ingredientList = string.Empty;
         for (int i = 0; i < recipe.ingredients.Count; i++) {
-            temp += recipe.ingredients[i];
+            ingredientList += recipe.ingredients[i];
             if (i < recipe.ingredients.Count - 1) {
-                temp += ", ";
+                ingredientList += ", ";
             }
         }
 
-        ingredients.SetText(temp);
+        ingredients.SetText(ingredientList);
         return height;
     }
 }

@@ -152,16 +152,16 @@ public class RecipesController : MonoBehaviour
         currentIndex = index;
         clearGrid();
 
-        List<ConanRecipe> temp;
+        List<ConanRecipe> recipes;
         // Index 0 and any index outside 1–5 show construction recipes.
         switch (index)
         {
-            case 1: temp = decorationRecipes; break;
-            case 2: temp = survivalRecipes; break;
-            case 3: temp = weaponRecipes; break;
-            case 4: temp = armorRecipes; break;
-            case 5: temp = religionRecipes; break;
-            default: temp = constructionRecipes; break;
+            case 1: recipes = decorationRecipes; break;
+            case 2: recipes = survivalRecipes; break;
+            case 3: recipes = weaponRecipes; break;
+            case 4: recipes = armorRecipes; break;
+            case 5: recipes = religionRecipes; break;
+            default: recipes = constructionRecipes; break;
         }
 
         // OrderBy builds a new list, so the stored category lists keep file order. level and cost
@@ -169,14 +169,14 @@ public class RecipesController : MonoBehaviour
         // grid is already cleared.
         switch (sorting)
         {
-            case 1: temp = temp.OrderBy(o => o.name).ToList(); break;
-            case 0: temp = temp.OrderBy(o => long.Parse(o.level)).ToList(); break;
-            case 2: temp = temp.OrderBy(o => long.Parse(o.cost)).ToList(); break;
+            case 1: recipes = recipes.OrderBy(o => o.name).ToList(); break;
+            case 0: recipes = recipes.OrderBy(o => long.Parse(o.level)).ToList(); break;
+            case 2: recipes = recipes.OrderBy(o => long.Parse(o.cost)).ToList(); break;
         }
 
-        for (int i = 0; i < temp.Count; i++)
+        for (int i = 0; i < recipes.Count; i++)
         {
-            ConanRecipe Recipe = temp[i];
+            ConanRecipe Recipe = recipes[i];
             GameObject RecipeButton = Instantiate(RecipeItemPrefab);
             RecipeButton.GetComponent<RecipeItemScript>().SetRecipe(Recipe);
             // Passing false keeps the prefab's local layout values instead of preserving its world
@@ -187,7 +187,7 @@ public class RecipesController : MonoBehaviour
         RectTransform gridRect = RecipeGridLayout.GetComponent<RectTransform>();
         // Each row is 261 units tall. For example, 10 recipes give a height of 2610, and the grid
         // is moved down by half of that, 1305.
-        int height = 261 * temp.Count;
+        int height = 261 * recipes.Count;
         gridRect.sizeDelta = new Vector2(gridRect.sizeDelta.x, height);
         gridRect.anchoredPosition = new Vector2(0, -height / 2);
     }

@@ -72,9 +72,9 @@ public class RecipesInfoScript : MonoBehaviour
             // handles each case.
             ConanItem item = mainController.GetItemByName(teach);
             ConanResource resource = mainController.GetResourceByName(teach);
-            GameObject RecipeButton = Instantiate(TeachItemPrefab);
-            RecipeButton.GetComponent<TeachItemScript>().SetItem(item, resource,teach);
-            RecipeButton.transform.SetParent(TeachGridLayout.transform, false);
+            GameObject teachButton = Instantiate(TeachItemPrefab);
+            teachButton.GetComponent<TeachItemScript>().SetItem(item, resource,teach);
+            teachButton.transform.SetParent(TeachGridLayout.transform, false);
         }
 
         RectTransform gridRect = TeachGridLayout.GetComponent<RectTransform>();
@@ -120,8 +120,8 @@ public class RecipesInfoScript : MonoBehaviour
     {
         // The sprite's name is used as the recipe name, so a requirement image must be named
         // exactly like the recipe it refers to.
-        string resName = reqArray[i].sprite.name;
-        ConanRecipe recipe = FindObjectOfType<MainController>().GetRecipeByName(resName);
+        string recipeName = reqArray[i].sprite.name;
+        ConanRecipe recipe = FindObjectOfType<MainController>().GetRecipeByName(recipeName);
         loadItem(recipe, false);
     }
 }

@@ -25,8 +25,8 @@ public class ResourceController : MonoBehaviour
         resourceData = new List<ConanResource>(getJsonArray<ConanResource>(targetFile.ToString()));
         print("Resources: " + resourceData.Count);
 
-        TextAsset targetFile2 = Resources.Load<TextAsset>("Data/materials");
-        materialData = new List<ConanResource>(getJsonArray<ConanResource>(targetFile2.ToString()));
+        TextAsset materialsFile = Resources.Load<TextAsset>("Data/materials");
+        materialData = new List<ConanResource>(getJsonArray<ConanResource>(materialsFile.ToString()));
         print("Resources: " + materialData.Count);
 
         for (int i = 0; i < resourceData.Count; i++)
@@ -56,11 +56,11 @@ public class ResourceController : MonoBehaviour
         clearGrid();
 
         // Index 0 shows resources; any other index shows materials.
-        List<ConanResource> temp = index == 0 ? resourceData : materialData;
+        List<ConanResource> resources = index == 0 ? resourceData : materialData;
 
-        for (int i = 0; i < temp.Count; i++)
+        for (int i = 0; i < resources.Count; i++)
         {
-            ConanResource Resource = temp[i];
+            ConanResource Resource = resources[i];
             GameObject ResourceButton = Instantiate(ResourceItemPrefab);
             ResourceButton.GetComponent<ResourceItemScript>().SetResource(Resource);
             ResourceButton.transform.SetParent(ResourceGridLayout.transform,false);
@@ -68,7 +68,7 @@ public class ResourceController : MonoBehaviour
 
         RectTransform gridRect = ResourceGridLayout.GetComponent<RectTransform>();
         // Rows are 261 units tall, matching the other grids.
-        int height = 261 * temp.Count;
+        int height = 261 * resources.Count;
         gridRect.sizeDelta = new Vector2(gridRect.sizeDelta.x, height);
         gridRect.anchoredPosition = new Vector2(0, -height / 2);
     }

@@ -130,10 +130,10 @@ public class ResourceInfoScript : MonoBehaviour
     /// gives 100, under 150 gives 170, under 250 gives 220, under 500 gives 350, otherwise 500.
     /// Text with a blank line gets +50, so 180 characters with notes gives 270.
     /// </summary>
-    private int resizeToText(GameObject gameObject, string descTextCombined)
+    private int resizeToText(GameObject textObject, string text)
     {
         int height = 0;
-        int len = descTextCombined.Length;
+        int len = text.Length;
         if (len < 100)
         {
             height = 100;
@@ -156,12 +156,12 @@ public class ResourceInfoScript : MonoBehaviour
         }
 
         //Adjust for new lines
-        if (descTextCombined.Contains("\n\n"))
+        if (text.Contains("\n\n"))
         {
             height += 50;
         }
 
-        gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(1070, height);
+        textObject.GetComponent<RectTransform>().sizeDelta = new Vector2(1070, height);
 
         return height;
     }
